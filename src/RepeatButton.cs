@@ -89,7 +89,9 @@ namespace ImageSnipperV2
             // so the timer gets stopped.
             Part_Root.CaptureMouse();
             _isMouseDown = true;
-            // Restarting the timer makes the first repeat come one full interval after the press.
+            // Restarting the timer makes the first repeat come one full interval after the press;
+            // the idle timer is stopped first, as Start alone may not reset a running timer.
+            _timer.Stop();
             _timer.Start();
         }
         protected override void Part_Root_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

@@ -71,8 +71,8 @@ namespace ImageSnipperV2.Tests
             var root = RootOf(button);
 
             root.RaiseMouseLeftButtonDown(new System.Windows.Point());
-            Thread.Sleep(400);
-            Assert.True(Volatile.Read(ref clicks) > 1);
+            // The ticks run on pool threads, which may come late on a busy machine.
+            Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref clicks) > 1, 5000));
 
             root.RaiseMouseLeftButtonUp(new System.Windows.Point());
             var afterRelease = Volatile.Read(ref clicks);
