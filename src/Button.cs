@@ -45,8 +45,6 @@ namespace ImageSnipperV2
 
         private void Part_Root_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            double radius;
-
             // Inner rectangles are inset from the root: 16 and 12 for the foreground, 10 and 8 for
             // the highlight. A root smaller than the inset gives a negative size.
             this.Part_ForegroundRect.Width = this.Part_Root.ActualWidth - 16;
@@ -60,16 +58,16 @@ namespace ImageSnipperV2
             {
                 this.Part_BackgroundRect.RadiusX =
                     this.Part_ForegroundRect.RadiusX =
-                    this.Part_HighlightRect.RadiusX = radius = this.Part_Root.ActualHeight / 2;
+                    this.Part_HighlightRect.RadiusX = this.Part_Root.ActualHeight / 2;
                 this.Part_BackgroundRect.RadiusY =
-                    this.Part_ForegroundRect.RadiusY = this.Part_HighlightRect.RadiusY = radius = this.Part_Root.ActualWidth / 4;
+                    this.Part_ForegroundRect.RadiusY = this.Part_HighlightRect.RadiusY = this.Part_Root.ActualWidth / 4;
             }
             else
             {
                 this.Part_BackgroundRect.RadiusX =
-                    this.Part_ForegroundRect.RadiusX = this.Part_HighlightRect.RadiusX = radius = this.Part_Root.ActualHeight / 4;
+                    this.Part_ForegroundRect.RadiusX = this.Part_HighlightRect.RadiusX = this.Part_Root.ActualHeight / 4;
                 this.Part_BackgroundRect.RadiusY =
-                    this.Part_ForegroundRect.RadiusY = this.Part_HighlightRect.RadiusY = radius = this.Part_Root.ActualWidth / 2;
+                    this.Part_ForegroundRect.RadiusY = this.Part_HighlightRect.RadiusY = this.Part_Root.ActualWidth / 2;
             }
         }
     }
