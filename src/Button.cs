@@ -14,9 +14,8 @@ namespace ImageSnipperV2
     {
         public Button()
         {
-            var themeURI = ResourceHelper.GetTemplate(this.GetType());
-            var myTemplate = (ControlTemplate)XamlReader.Load(themeURI);
-            this.Template = myTemplate;
+            var template = ResourceHelper.GetTemplate(this.GetType());
+            this.Template = (ControlTemplate)XamlReader.Load(template);
             // Applying immediately fills the parts so Caption can be set right after construction.
             this.ApplyTemplate();
         }

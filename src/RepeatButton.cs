@@ -20,8 +20,7 @@ namespace ImageSnipperV2
         public RepeatButton()
         {
             string template = ResourceHelper.GetTemplate(this.GetType());
-            ControlTemplate controlTemplate = (ControlTemplate)XamlReader.Load(template);
-            this.Template = controlTemplate;
+            this.Template = (ControlTemplate)XamlReader.Load(template);
             this.ApplyTemplate();
             // The timer runs from construction, but Timer_Tick only clicks while _isMouseDown is
             // set, so idle ticks do nothing.
