@@ -49,8 +49,8 @@ namespace ImageSnipperV2
             _image.Width = image.Width;
             _image.Height = image.Height;            
             // New images start at Canvas position (170, 10).
-            _image.SetValue(Canvas.LeftProperty, Convert.ToDouble(170));
-            _image.SetValue(Canvas.TopProperty, Convert.ToDouble(10));
+            _image.SetValue(Canvas.LeftProperty, 170.0D);
+            _image.SetValue(Canvas.TopProperty, 10.0D);
             _image.Cursor = Cursors.Hand;
 
             // Scale first, then rotate; code addressing Children by index depends on this order.
